@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class ClickBathRoom : MonoBehaviour,IPointerClickHandler
+{
+    private Event_tag[] e;
+    private void Start()
+    {
+
+        // Seven steps: the text depends on the light flag.
+        e = new Event_tag[7];
+
+            // With the light off, jumps to the dark text; otherwise shows the normal text.
+            e[0].SetEvent_IfSkipBool(FLAG_ID.BATHROOM_TURN_OFF_THE_LIGHT,COMPARE_TYPE.IF_EQUAL);
+            e[1].SetEvent_GoTo("TurnOffTheLight");
+
+            e[2].SetEvent_DrawText("「特に気になるところはない」");
+            e[3].SetEvent_Exit();
+
+            e[4].SetEvent_SetLabel("TurnOffTheLight");
+            e[5].SetEvent_DrawText("暗くてよく見えない");
+            e[6].SetEvent_Exit();
+
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (!GameManager.Instance.isPointer)
+        {
+            return;
+        }
+        Debug.Log("部屋全体のクリック");
+        GameManager.Instance.SetEventData(e);
+        GameManager.Instance.StartEvent();
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Start and Update are empty, so this component currently does nothing at runtime.
+/// </summary>
+public class SaveManager : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+}
