@@ -116,6 +116,8 @@ public enum FLAG_ID
     RELEASE_GALLERY, //ギャラリーを開放する
 
     //これ以上の値を参照しているところは無いので下に追加してください
+    END_PROLOGUE,
+    NELL_SPEAKED,
     FLAG_MAX,
 }
 

@@ -93,7 +93,7 @@ public class EventManager : MonoBehaviour
             eventList[currentEventNo].PRINT_DEBUG_INFO();
             
             //  終端
-            if( eventList[currentEventNo].type == EVENT_TYPE.TYPE_EXIT )
+            if( eventList[currentEventNo].type == EVENT_TYPE.EVENT_EXIT )
             {
                 break ;
             }		

@@ -10,7 +10,7 @@ public class GameFlagManager : MonoBehaviour
 
 
     // ゲームフラグ配列
-	private	bool[]	gameFlags       = new bool[33] ;
+	private	bool[]	gameFlags       = new bool[(int)FLAG_ID.FLAG_MAX] ;
 
     // アドベンチャーゲーム用の使い勝手のいいデータ
 	private	int[]	gameVariables   = new int[4] ;

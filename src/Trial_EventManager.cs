@@ -121,7 +121,7 @@ public class Trial_EventManager : MonoBehaviour
         {
             eventList[currentEventNo].PRINT_DEBUG_INFO();
 
-            if (eventList[currentEventNo].type == EVENT_TYPE.EXIT)
+            if (eventList[currentEventNo].type == EVENT_TYPE.EVENT_EXIT)
             {
                 break;
             }

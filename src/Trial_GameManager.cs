@@ -4,45 +4,6 @@ using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-public enum COMMAND_STATE
-{
-    SELECT,
-    BAG,
-    EVENT,
-    MAX,
-
-}
-
-public enum NOW_IMAGE
-{
-    RIGHT,
-    CENTER,
-    LEFT,
-}
-
-public enum COMPARE_TYPE
-{
-    /// <summary>
-    /// Values from -1 upward are cast from event param2, so IF_EQUAL is 0 and IF_NOT_EQUAL is 1.
-    /// </summary>
-    bool_IMPOSSIBLE = -1,
-    IF_EQUAL,
-    IF_NOT_EQUAL,
-
-}
-
-//変数の計算タイプ
-public enum SET_VARIABLE_TYPE
-{
-    IMPOSSIBLE = -1,
-    ADD,
-    SUB,
-    //数値を代入するタイプ
-    ASSIGN,
-    TYPE_MAX
-
-}
-
 public class Trial_GameManager : MonoBehaviour
 {
     [Header("Trial_CommandPanelManager")]
