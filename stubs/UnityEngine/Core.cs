@@ -51,9 +51,11 @@ namespace UnityEngine
 
         public void SetActive(bool value) => activeSelf = value;
 
-        public T AddComponent<T>() where T : Component
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type componentType)
         {
-            var component = Activator.CreateInstance<T>();
+            var component = (Component)Activator.CreateInstance(componentType);
             component.gameObject = this;
             component.name = name;
             components.Add(component);
@@ -68,7 +70,13 @@ namespace UnityEngine
             return default;
         }
 
-        internal IEnumerable<Component> Components => components.ToArray();
+        public T[] GetComponents<T>()
+        {
+            var found = new List<T>();
+            foreach (var c in components)
+                if (c is T t && !c.destroyed) found.Add(t);
+            return found.ToArray();
+        }
     }
 
     public class Component : Object

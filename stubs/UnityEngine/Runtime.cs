@@ -130,8 +130,7 @@ namespace UnityEngine
         {
             if (go == null || !go.activeInHierarchy) return false;
             var data = new PointerEventData { selectedObject = go };
-            foreach (var c in go.Components)
-                if (c is T handler && !c.destroyed) Run(() => send(handler, data));
+            foreach (var handler in go.GetComponents<T>()) Run(() => send(handler, data));
             return true;
         }
 
