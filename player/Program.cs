@@ -65,7 +65,7 @@ public static class Program
             case "leave":
             case "slide":
                 var target = words.Length > 1 ? Host.Find(words[1]) : null;
-                if (target == null) return "no such object: " + words.ElementAtOrDefault(1);
+                if (target == null || !OnScreen(target)) return "no such object: " + words.ElementAtOrDefault(1);
                 if (words[0] == "click") Host.Click(target);
                 else if (words[0] == "hover") Host.Enter(target);
                 else if (words[0] == "leave") Host.Exit(target);
@@ -107,9 +107,12 @@ public static class Program
         if (go.GetComponent<RawImage>() is RawImage raw) parts.Add("RawImage" + (raw.texture != null ? " " + raw.texture.name : "") + Alpha(raw));
         if (go.GetComponent<Button>() != null) parts.Add("Button" + (go.transform.localScale.x != 1f ? $" x{go.transform.localScale.x:0.0}" : ""));
         if (go.GetComponent<Slider>() is Slider slider) parts.Add($"Slider {slider.value}");
-        if (parts.Count > 0) lines.Add($"{new string(' ', depth * 2)}{go.name}: {string.Join(", ", parts)}");
+        if (parts.Count > 0 && OnScreen(go)) lines.Add($"{new string(' ', depth * 2)}{go.name}: {string.Join(", ", parts)}");
         foreach (Transform child in go.transform) Show(child.gameObject, depth + 1, lines);
     }
+
+    //  画面（1920x1080、中心が原点）の中にあるか
+    static bool OnScreen(GameObject go) => Math.Abs(go.transform.position.x) < 960 && Math.Abs(go.transform.position.y) < 540;
 
     //  白以外の文字色（0〜1 に丸めた値）
     static string Tint(Graphic g)

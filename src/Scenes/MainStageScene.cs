@@ -33,6 +33,7 @@ public static class MainStageScene
             Picture(name, bedRoomPanel, false);
 
         var bathRoomPanel = Make("BathRoomPanel", stage);
+        bathRoomPanel.transform.localPosition = new Vector2(1200, 0);
         var bathRoom = Picture("BathRoom", bathRoomPanel).gameObject;
         Clicks(bathRoom, typeof(ClickBathDoor), typeof(ClickBathTab), typeof(ClickBathShower), typeof(ClickBathFaucet), typeof(ClickBathLightRed),
             typeof(ClickBathLightGreen), typeof(ClickBathLightBlue), typeof(ClickBathDrawerFront), typeof(ClickBathDrawerMiddle), typeof(ClickBathDrawerBack));
@@ -42,6 +43,7 @@ public static class MainStageScene
         Clicks(bathRoomPanel, typeof(ClickBathRoom), typeof(ClickBathRoomSwitch), typeof(ClickBathNumber), typeof(ClickBathMat));
 
         var hallPanel = Make("HallPanel", stage);
+        hallPanel.transform.localPosition = new Vector2(-1200, 0);
         var hallClosed = Picture("Hall_Closed", hallPanel).gameObject;
         Clicks(hallClosed, typeof(ClickDoorknob), typeof(ClickDoorLock), typeof(ClickUnbrokenWall));
         var hallClosed2 = Picture("Hall_Closed2", hallPanel, false).gameObject;

@@ -37,8 +37,10 @@ public static class TrialScene
         Set(boxKeyManager, "inputTexts", digits);
 
         var screen = Make("MovieScreen", panel).AddComponent<RawImage>();
+        screen.transform.localPosition = new Vector2(0, 1200);
         screen.color = new Color(0f, 0f, 0f);
         var movieTextPanel = Make("MovieTextPanel", panel);
+        movieTextPanel.transform.localPosition = new Vector2(0, 1200);
         var movieText = Label("MovieText", movieTextPanel);
 
         //  UI

@@ -161,7 +161,15 @@ namespace UnityEngine
             });
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
         internal static MethodInfo FindMethod(Type type, string name)
+        {
+            if (!methods.TryGetValue((type, name), out var found)) methods[(type, name)] = found = LookUp(type, name);
+            return found;
+        }
+
+        static MethodInfo LookUp(Type type, string name)
         {
             for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
@@ -227,8 +235,15 @@ namespace UnityEngine
             while (!done)
             {
                 var top = stack.Peek();
-                bool more = false;
-                Host.Run(() => more = top.MoveNext());
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e)
+                {
+                    // As in the engine, an exception ends the whole coroutine.
+                    Debug.LogException(e);
+                    done = true;
+                    return;
+                }
                 if (!more)
                 {
                     stack.Pop();
