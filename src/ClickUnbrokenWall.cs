@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// If the hammer-selected flag is set, jumps to the tear-wallpaper branch; otherwise shows a hint
+/// If the cutter-selected flag is set, jumps to the tear-wallpaper branch; otherwise shows a hint
 /// and exits.
 /// </summary>
 public class ClickUnbrokenWall : MonoBehaviour, IPointerClickHandler
@@ -15,7 +15,7 @@ public class ClickUnbrokenWall : MonoBehaviour, IPointerClickHandler
 
         // The skip condition decides whether the GoTo on the next entry runs; the entry order must
         // stay as is.
-        e[0].SetEvent_IfSkipBool(FLAG_ID.CURRENT_SELECTED_ITEM_HAMMER, COMPARE_TYPE.IF_EQUAL);
+        e[0].SetEvent_IfSkipBool(FLAG_ID.CURRENT_SELECTED_ITEM_CUTTER, COMPARE_TYPE.IF_EQUAL);
 
         e[1].SetEvent_GoTo("UseCutter");
 

@@ -291,9 +291,7 @@ public class ItemPanelManager : MonoBehaviour
             else
             {
                 deleteBoxNo = selectedItemNo;
-                // In this branch, afterSelectNo equals the deleted box rather than the remote's
-                // box.
-                afterSelectNo = deleteBoxNo;
+                afterSelectNo = buttonNo;
             }
 
             dictionaryItems.Remove(deleteBoxNo);

@@ -340,4 +340,46 @@ public class FullGameTests : Play
         Assert.Equal("hammer", Item(0));
         Assert.Null(Item(1));
     }
+
+    static string[] Boxes(params string[] items) => items.Concat(Enumerable.Repeat("アイテムがありません", 5 - items.Length)).ToArray();
+
+    [Fact]
+    public void TheCutterTearsTheWallpaperAndTheDoorLockOpensOnTheTornSide()
+    {
+        Load("MainStageScene");
+        GameManager.Instance.LoadItems(Boxes("カッター"));
+        Key(KeyCode.Q);
+        Pointer();
+        SelectItem(0);
+        Look("ClickUnbrokenWall", "カッターを使って壁紙を破いた。", "「番号だ」");
+        Assert.True(Flag(FLAG_ID.GET_3RD_NUMBER));
+        Assert.True(Shown("Hall_Closed2"));
+        Assert.False(Shown("Hall_Closed"));
+        Look("ClickBrokenWall", "「数字だ。間違いなく、脱出するのに必要な情報だろうね」", "「結構高そうだなあ……」");
+
+        Click("ClickDoorLock2");
+        Assert.True(Shown("Hall_Input"));
+        Assert.False(Shown("Hall_Closed2") || Shown("Hall_Closed"));
+    }
+
+    [Fact]
+    public void BatteryAndRemoteCombineIntoTheRemotesBoxInEitherOrder()
+    {
+        foreach (var (selected, clicked) in new[] { (0, 1), (1, 0) })
+        {
+            Host.Reset();
+            Load("MainStageScene");
+            GameManager.Instance.LoadItems(Boxes("電池", "リモコン"));
+            Pointer();
+            var items = Get<ItemPanelManager>("ItemPanelManager");
+            items.OnClickItem(selected);
+            items.Combine(clicked);
+            Assert.Equal(1, items.selectedItemNo);
+            Assert.True(Any("ItemBox1Selected").activeSelf);
+            Assert.False(Any("ItemBox0Selected").activeSelf);
+            Assert.Equal("リモコン", items.GetSelectedItemName());
+            Assert.Equal("アイテムがありません", items.GetItemNameFromItemBox(0));
+            Assert.Null(Item(0));
+        }
+    }
 }
