@@ -24,16 +24,6 @@ public class FullGameTests : Play
         Key(KeyCode.E);
     }
 
-    static void Look(string name, params string[] lines)
-    {
-        Click(name);
-        foreach (var line in lines)
-        {
-            Assert.Equal(line, Text("Text"));
-            Key(KeyCode.Return);
-        }
-    }
-
     [Fact]
     public void TitleHoverConfigVolumesAndGallery()
     {

@@ -62,6 +62,17 @@ public abstract class Play : IDisposable
         Host.Run(after);
     }
 
+    /// <summary> Clicks the object and reads its lines one by one, pressing Return after each. </summary>
+    protected static void Look(string name, params string[] lines)
+    {
+        Click(name);
+        foreach (var line in lines)
+        {
+            Assert.Equal(line, Text("Text"));
+            Key(KeyCode.Return);
+        }
+    }
+
     protected static bool Shown(string name) => Host.Find(name) != null;
 
     protected static GameObject Any(string name) => Host.All().First(go => go.name == name);

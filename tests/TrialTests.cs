@@ -15,16 +15,6 @@ public class TrialTests : Play
         Host.Run(1.5f);
     }
 
-    static void Look(string name, params string[] lines)
-    {
-        Click(name);
-        foreach (var line in lines)
-        {
-            Assert.Equal(line, Text("Text"));
-            Key(KeyCode.Return);
-        }
-    }
-
     static void Press(string button, int times)
     {
         for (int i = 0; i < times; i++) Click(button, 0f);

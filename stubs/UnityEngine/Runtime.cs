@@ -281,10 +281,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 60f;
-        public static float time => (float)Host.now;
     }
 
-    public enum KeyCode { None, Backspace, Return, Space, Escape, E, Q, W, X, UpArrow, DownArrow, RightArrow, LeftArrow }
+    public enum KeyCode { Backspace, Return, Space, E, Q, W, X, RightArrow, LeftArrow }
 
     public static class Input
     {
