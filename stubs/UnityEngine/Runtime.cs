@@ -36,6 +36,7 @@ namespace UnityEngine
             if (!scenes.ContainsKey(name)) { RequestScene(name); return; }
             foreach (var go in roots.ToArray())
                 if (!go.kept) Destroy(go);
+            behaviours.RemoveAll(b => b.destroyed);
             loading = true;
             scenes[name]();
             loading = false;
