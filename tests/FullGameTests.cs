@@ -31,10 +31,7 @@ public class FullGameTests : Play
         Assert.True(Sound(0).isPlaying);
         Assert.Equal("Title", Sound(0).clip.name);
 
-        Host.Enter(Host.Find("Continue"));
-        Assert.Equal(1.2f, Any("Continue").transform.localScale.x);
-        Host.Exit(Host.Find("Continue"));
-        Assert.Equal(1f, Any("Continue").transform.localScale.x);
+        HoverEnlarges("Continue");
 
         Click("Config");
         Assert.True(Shown("ConfigPanel") && Shown("CoverPanel"));

@@ -73,6 +73,15 @@ public abstract class Play : IDisposable
         }
     }
 
+    /// <summary> Hovering the button enlarges it, and leaving restores it. </summary>
+    protected static void HoverEnlarges(string name)
+    {
+        Host.Enter(Host.Find(name));
+        Assert.Equal(1.2f, Any(name).transform.localScale.x);
+        Host.Exit(Host.Find(name));
+        Assert.Equal(1f, Any(name).transform.localScale.x);
+    }
+
     protected static bool Shown(string name) => Host.Find(name) != null;
 
     protected static GameObject Any(string name) => Host.All().First(go => go.name == name);

@@ -38,10 +38,7 @@ public class TrialTests : Play
     {
         Load("TrialTitleScene");
         Assert.Equal("Title", Sound(0).clip.name);
-        Host.Enter(Host.Find("Config"));
-        Assert.Equal(1.2f, Any("Config").transform.localScale.x);
-        Host.Exit(Host.Find("Config"));
-        Assert.Equal(1f, Any("Config").transform.localScale.x);
+        HoverEnlarges("Config");
         Click("Config");
         Get<Slider>("BgmSlider").value = 2;
         Get<Slider>("SeSlider").value = 10;

@@ -255,7 +255,6 @@ namespace UnityEngine
                 {
                     case WaitForSeconds wait: resumeAt = Host.now + wait.seconds; return;
                     case IEnumerator nested: stack.Push(nested); continue;
-                    case Coroutine other: stack.Push(new WaitUntil(() => other.done)); continue;
                     default: resumeAt = 0; return;
                 }
             }
