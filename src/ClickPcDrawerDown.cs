@@ -28,7 +28,7 @@ public class ClickPcDrawerDown : MonoBehaviour, IPointerClickHandler
 		this.e[8].SetEvent_PlaySe (SESoundData.SE.OpenDrawer);
 		// The same object name is set again after the text. Keep the two SetActive calls as a
 		// pair.
-		this.e[9].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerUp");
+		this.e[9].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerDown");
 		this.e[10].SetEvent_DrawText ("「開いた！」");
 		// The key is lost and the battery is gained before the flag is set. The flag marks the end
 		// of the swap.
@@ -36,15 +36,15 @@ public class ClickPcDrawerDown : MonoBehaviour, IPointerClickHandler
 		this.e[12].SetEvent_GainItem (ITEM_ID.BATTLEY);
 		this.e[13].SetEvent_SetBool (true, FLAG_ID.BEDROOM_GET_BATTERY);
 		this.e[14].SetEvent_PlaySe (SESoundData.SE.CloseDrawer);
-		this.e[15].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerUp");
+		this.e[15].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerDown");
 		this.e[16].SetEvent_Exit ();
         // This label must match the GoTo at index 1.
         this.e[17].SetEvent_SetLabel ("HasGottenBattery");
 		this.e[18].SetEvent_PlaySe (SESoundData.SE.OpenDrawer);
-		this.e[19].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerUp");
+		this.e[19].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerDown");
 		this.e[20].SetEvent_DrawText ("「もう何もない」");
 		this.e[21].SetEvent_PlaySe (SESoundData.SE.CloseDrawer);
-		this.e[22].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerUp");
+		this.e[22].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerDown");
 		this.e[23].SetEvent_Exit ();
     }
 

@@ -16,10 +16,10 @@ public class ClickPcDrawerUp : MonoBehaviour, IPointerClickHandler
         this.e = new Event_tag[6];
         this.e[0].SetEvent_PlaySe (SESoundData.SE.OpenDrawer);
 		// This is paired with index 4, which uses the same name. Change both together.
-		this.e[1].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerDown");
+		this.e[1].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerUp");
 		this.e[2].SetEvent_DrawText ("「何も入ってない」");
 		this.e[3].SetEvent_PlaySe (SESoundData.SE.CloseDrawer);
-		this.e[4].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerDown");
+		this.e[4].SetEvent_SetActive ("BedRoom_PcDeskOpenDrawerUp");
 		this.e[5].SetEvent_Exit ();
     }
 

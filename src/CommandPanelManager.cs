@@ -176,6 +176,7 @@ public class CommandPanelManager : MonoBehaviour
             switch (command)
             {
                 case "ポインタ":
+                    if (panelAnimation.IsTransition) break;
                     panelAnimation.Close();
                     // Room arrows are hidden during pointer mode and shown again by _OnAnyKey.
                     GameManager.Instance.SetActiveAllArrows(false);

@@ -353,7 +353,7 @@ public class EventManager : MonoBehaviour
 		{
 			var it = eventList[j] ;
 
-			if( it.msg == label )
+			if( it.type == EVENT_TYPE.SET_LABEL && it.msg == label )
 			{
 				return j ;
 			}
@@ -364,7 +364,7 @@ public class EventManager : MonoBehaviour
 		{
 			var it = eventList[j] ;
 
-			if( it.msg == label )
+			if( it.type == EVENT_TYPE.SET_LABEL && it.msg == label )
 			{
 				return j ;
 			}

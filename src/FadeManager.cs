@@ -37,8 +37,9 @@ public class FadeManager : MonoBehaviour
     public void DoFadeOut ( float fadeTime = 60f , float waitSeconds = 0f , UnityEngine.Events.UnityAction onCompleted = null )
     {
         Debug.Log( "DoFadeOut" ) ;
-        // A call is ignored while isFadeEnd is false, but this class only ever sets it to true.
+        // A call is ignored while an earlier fade is still running.
         if( ! isFadeEnd ) return ;
+        isFadeEnd   =   false ;
         
 		StartCoroutine( WaitFadeOut( fadeTime, waitSeconds, onCompleted ) ) ;
     }
@@ -93,6 +94,7 @@ public class FadeManager : MonoBehaviour
     {
         Debug.Log( "DoFadeIn" ) ;
         if( ! isFadeEnd ) return ;
+        isFadeEnd   =   false ;
 
 		StartCoroutine( WaitFadeIn( fadeTime, waitSeconds,onCompleted ) ) ;
     }

@@ -316,11 +316,9 @@ public class GameManager : MonoBehaviour
     /// <summary> SaveDataフォルダがない場合はフォルダ作成 </summary>
     private void _CreateDirectory(string currentDirectoryPath)
     {
-        // The path is built with a backslash separator, so the folder and file names assume
-        // Windows-style paths.
-        if (!Directory.Exists(currentDirectoryPath + @"\SaveData"))
+        if (!Directory.Exists(Path.Combine(currentDirectoryPath, "SaveData")))
         {
-            Directory.CreateDirectory(currentDirectoryPath + @"\SaveData");
+            Directory.CreateDirectory(Path.Combine(currentDirectoryPath, "SaveData"));
         }
     }
 
@@ -330,7 +328,7 @@ public class GameManager : MonoBehaviour
         // Writes one comma-separated line of 75 fields: 10 header, 50 flags, 10 variables, 5
         // items. GameStartManager reads these by fixed position, so the four sizes must match its
         // DATA_ constants.
-        using (StreamWriter w = new StreamWriter(currentDirectoryPath + @"\SaveData\data.txt"))
+        using (StreamWriter w = new StreamWriter(Path.Combine(currentDirectoryPath, "SaveData", "data.txt")))
         {
             string writeLine = "";
 

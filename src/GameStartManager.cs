@@ -56,7 +56,7 @@ public class GameStartManager : MonoBehaviour
     private void _LoadData()
     {
         // Must match the path GameManager.Save writes to.
-        string filePath = Directory.GetCurrentDirectory() + @"\SaveData" + @"\data.txt";
+        string filePath = Path.Combine(Directory.GetCurrentDirectory(), "SaveData", "data.txt");
 
         string[] loadDataArray = new string[0];
 

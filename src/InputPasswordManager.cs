@@ -16,7 +16,7 @@ public class InputPasswordManager : MonoBehaviour
     [SerializeField] Text inputCodeText;
 
     //  文字配列 アルファベットと「END」
-    public string[] c = new string[] { "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n", "o", "p", "q", "r", "s", "t", "u", "v", "w", "y", "z", "END" };
+    public string[] c = new string[] { "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n", "o", "p", "q", "r", "s", "t", "u", "v", "w", "x", "y", "z", "END" };
 
     [Header("正答")]
     [SerializeField] string correctKeyword;
@@ -66,7 +66,7 @@ public class InputPasswordManager : MonoBehaviour
         if (Input.GetKey(KeyCode.RightArrow))
         {
             idx++;
-            // Wraps forward: from "END" (index 25), Right goes back to index 0.
+            // Wraps forward: from "END" (index 26), Right goes back to index 0.
             idx %= c.Length;
 
             CreateText();

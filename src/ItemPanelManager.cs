@@ -283,6 +283,8 @@ public class ItemPanelManager : MonoBehaviour
             int deleteBoxNo;
             int afterSelectNo;
 
+            _SetCurrentSelectedItemFlag(false);
+
             if (beforeName == itemName[2])
             {
                 deleteBoxNo = buttonNo;
@@ -295,12 +297,14 @@ public class ItemPanelManager : MonoBehaviour
             }
 
             dictionaryItems.Remove(deleteBoxNo);
+            itemBox[deleteBoxNo] = false;
 
             itemImages[deleteBoxNo].sprite = null;
 
             selectedTextObjects[deleteBoxNo].SetActive(false);
 
             selectedItemNo = afterSelectNo;
+            _SetCurrentSelectedItemFlag(true);
 
             selectedTextObjects[afterSelectNo].SetActive(true);
         }
@@ -327,7 +331,10 @@ public class ItemPanelManager : MonoBehaviour
         {
             if (dictionaryItems.ContainsKey(i) && match == dictionaryItems[i])
             {
-                // Finding the item also clears the selection as a side effect.
+                // Finding the item also clears the selection, its flag and its highlight as a side
+                // effect.
+                _SetCurrentSelectedItemFlag(false);
+                ClearSelectedText();
                 selectedItemNo = -1;
 
                 return i;
@@ -342,7 +349,7 @@ public class ItemPanelManager : MonoBehaviour
     {
         dictionaryItems.Remove(no);
 
-        // The sprite is not reset here, only the dictionary entry and the filled marker.
+        itemImages[no].sprite = null;
         itemBox[no] = false;
     }
 

@@ -28,7 +28,7 @@ public class LoadTest : MonoBehaviour
 
 
         // SaveDataフォルダが存在するかどうか
-        if (Directory.Exists(current_dir + "\\SaveData"))
+        if (Directory.Exists(Path.Combine(current_dir, "SaveData")))
         {
             savedataDirectoryText.text = "Exisits directory!";
         }
@@ -57,7 +57,7 @@ public class LoadTest : MonoBehaviour
     public void Save()
     {
         string current_dir = Directory.GetCurrentDirectory();
-        if (Directory.Exists(current_dir + "\\SaveData"))
+        if (Directory.Exists(Path.Combine(current_dir, "SaveData")))
         {
             savedataDirectoryText.text = "Directory has been created already...";
             return;
@@ -66,7 +66,7 @@ public class LoadTest : MonoBehaviour
         {
             // Only the folder is created here, yet its existence alone enables Continue on the
             // title screen.
-            Directory.CreateDirectory(current_dir + "\\SaveData");
+            Directory.CreateDirectory(Path.Combine(current_dir, "SaveData"));
             createDirectoryText.text = $"Create Directory!";
         }
     }

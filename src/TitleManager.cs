@@ -149,7 +149,7 @@ public class TitleManager : MonoBehaviour
     public void ClickContinue()
     {
         //　セーブフォルダが存在したら
-        if (Directory.Exists(Directory.GetCurrentDirectory() + "\\SaveData"))
+        if (Directory.Exists(Path.Combine(Directory.GetCurrentDirectory(), "SaveData")))
         {
             // BGM fade starts after 0.5 s while the screen fade runs, so the sound trails off
             // before the scene loads.

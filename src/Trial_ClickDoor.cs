@@ -21,10 +21,8 @@ public class Trial_ClickDoor : MonoBehaviour, IPointerClickHandler
         e[4].SetEvent_DrawText("「鍵を見つけないと……」");
         e[5].SetEvent_Exit();
 
-        // This slot sits after an exit and before the label, so the jump to the label passes over
-        // it.
-        e[6].SetEvent_PlaySe(SESoundData.SE.DoorLock);
-        e[7].SetEvent_SetLabel("SelectedKey");
+        e[6].SetEvent_SetLabel("SelectedKey");
+        e[7].SetEvent_PlaySe(SESoundData.SE.DoorLock);
         e[8].SetEvent_DrawText("「開いた！」");
         e[9].SetEvent_PlaySe(SESoundData.SE.OpenDoor);
         e[10].SetEvent_FadeOut();

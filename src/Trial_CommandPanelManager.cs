@@ -149,7 +149,7 @@ public class Trial_CommandPanelManager : MonoBehaviour
             string selectedCommand = commandTexts[_selectedCommandNum].text;
 
             // 選択されたのが「ポインタ」だったら
-            if (selectedCommand == "ポインタ")
+            if (selectedCommand == "ポインタ" && !panelAnimation.IsTransition)
             {
                 // パネルを閉じる
                 panelAnimation.Close();
@@ -214,7 +214,7 @@ public class Trial_CommandPanelManager : MonoBehaviour
             // Moving right from the last entry goes back to the first one.
             _selectedCommandNum %= commandTexts.Length;
 
-            if (commandTexts[_selectedCommandNum].gameObject.activeSelf == false) _selectedCommandNum++;
+            if (commandTexts[_selectedCommandNum].gameObject.activeSelf == false) _selectedCommandNum = (_selectedCommandNum + 1) % commandTexts.Length;
 
             commandTexts[_selectedCommandNum].color = colorWhite;
 

@@ -345,8 +345,8 @@ public class Trial_EventManager : MonoBehaviour
 
     /// <summary>
     /// Searches forward from just after start, then wraps to the start of the list. The entry at
-    /// start itself is skipped, so a GoTo never matches itself. Any entry whose msg equals the
-    /// label counts, not only SetLabel entries. Returns -1 if nothing matches.
+    /// start itself is skipped, so a GoTo never matches itself. Only a SetLabel entry whose msg
+    /// equals the label counts. Returns -1 if nothing matches.
     /// </summary>
     int _SearchLabel(int start, string label)
     {
@@ -354,7 +354,7 @@ public class Trial_EventManager : MonoBehaviour
         for (int i = start + 1; i < eventList.Count; i++)
         {
 
-            if (eventList[i].msg == label)
+            if (eventList[i].type == EVENT_TYPE.SET_LABEL && eventList[i].msg == label)
             {
                 return i;
             }
@@ -362,7 +362,7 @@ public class Trial_EventManager : MonoBehaviour
         for (int i = 0; i < startIdx; i++)
         {
 
-            if (eventList[i].msg == label)
+            if (eventList[i].type == EVENT_TYPE.SET_LABEL && eventList[i].msg == label)
             {
                 return i;
 

@@ -330,7 +330,7 @@ public class Trial_ItemPanelManager : MonoBehaviour
         string itemName = GetSelectedItemName();
         int currentSelectedItemNo = ItemNameToInt(itemName);
 
-        if (currentSelectedItemNo != -1)
+        if (currentSelectedItemNo != -1 && currentSelectedItemNo < itemTypeId.Length)
         {
             Debug.Log($"currentSelectedItemNo = {currentSelectedItemNo}");
             GameFlagManager.Instance.SetFlag(itemTypeId[currentSelectedItemNo], setBool);
@@ -362,6 +362,7 @@ public class Trial_ItemPanelManager : MonoBehaviour
             // Whichever of the two slots holds the controller stays selected, and the battery slot
             // is cleared.
             int deleteItemBoxId, selectingItemBoxId;
+            _SetCurrentSelectedItemFlag(false);
 
             //選択中のアイテムがリモコンだったとき
             if (selectedItemName == itemName[(int)ITEM_ID.CONTROLLER])
@@ -377,6 +378,7 @@ public class Trial_ItemPanelManager : MonoBehaviour
 
             //電池削除
             dictionaryItems.Remove(deleteItemBoxId);
+            itemBox[deleteItemBoxId] = false;
 
             //アイテムボックスからも削除
             itemImages[deleteItemBoxId].sprite = null;
@@ -387,6 +389,7 @@ public class Trial_ItemPanelManager : MonoBehaviour
 
             //アイテム名表示
             selectedItemNo = selectingItemBoxId;
+            _SetCurrentSelectedItemFlag(true);
             // The controller's slot becomes the selection and its name label is shown.
             selectedTextObjects[selectingItemBoxId].SetActive(true);
         }
@@ -422,13 +425,15 @@ public class Trial_ItemPanelManager : MonoBehaviour
     {
         //Dictionary型のitemsにアイテムがあるかどうか探す
         string itemName = this.itemName[(int)id];
-        // Only the first slot holding the item is returned. Finding it also clears the selection
-        // as a side effect.
+        // Only the first slot holding the item is returned. Finding it also clears the selection,
+        // its flag and its name label as a side effect.
         for (int i = 0; i < ITEM_MAX; i++)
         {
             if (dictionaryItems.TryGetValue(i, out string boxItemName) && itemName == boxItemName)
             {
                 //ついでに今選択しているアイテムidを-1にする
+                _SetCurrentSelectedItemFlag(false);
+                ClearSelectedText();
                 selectedItemNo = -1;
 
                 return i;
@@ -444,8 +449,9 @@ public class Trial_ItemPanelManager : MonoBehaviour
     /// <param name="no">削除するアイテムのid</param>
     void DeleteItem(int no)
     {
-        // Both the name and the occupied flag are cleared, so the slot can be filled again.
+        // The name, the sprite and the occupied flag are cleared, so the slot can be filled again.
         dictionaryItems.Remove(no);
+        itemImages[no].sprite = null;
         itemBox[no] = false;
     }
 

@@ -30,7 +30,7 @@ public class DebugComponentTests : Play
         Assert.Equal("Not Exisits directory...", test.savedataDirectoryText.text);
         test.Save();
         Assert.Equal("Create Directory!", test.createDirectoryText.text);
-        Assert.True(Directory.Exists(Directory.GetCurrentDirectory() + "\\SaveData"));
+        Assert.True(Directory.Exists(Path.Combine(Directory.GetCurrentDirectory(), "SaveData")));
         test.Save();
         Assert.Equal("Directory has been created already...", test.savedataDirectoryText.text);
     }

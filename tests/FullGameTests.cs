@@ -58,6 +58,7 @@ public class FullGameTests : Play
         Load("TitleScene");
         Click("NewGame", 0.5f);
         Assert.True(Get<Image>("Fade").color.a > 0f);
+        Assert.False(Get<FadeManager>("FadeManager").IsFadeEnd());
         Host.Run(1.6f);
         Assert.Equal("MainStageScene", Host.SceneName);
         Assert.True(Get<Image>("Fade").color.a > 0.5f);
@@ -82,6 +83,14 @@ public class FullGameTests : Play
         Key(KeyCode.Space);
         Assert.True(Shown("CommandParent") && Shown("LeftArrow") && Shown("RightArrow"));
         Assert.False(GameManager.Instance.isPointer);
+
+        Pointer();
+        Key(KeyCode.Space, 0f, 0.05f);
+        Pointer();
+        Assert.Equal(COMMAND_STATE.SELECT, GameManager.Instance.commandState);
+        Pointer();
+        Key(KeyCode.Space);
+        Assert.True(Shown("CommandParent"));
     }
 
     [Fact]
@@ -174,9 +183,15 @@ public class FullGameTests : Play
         Back();
         Pointer();
         Click("ClickPcDesk");
-        SelectItem(1);
-        Look("ClickPcDrawerDown", "「開いた！」");
+        Click("ClickPcDrawerUp");
+        Assert.True(Shown("BedRoom_PcDeskOpenDrawerUp") && !Shown("BedRoom_PcDeskOpenDrawerDown"));
         Key(KeyCode.Return);
+        SelectItem(1);
+        Click("ClickPcDrawerDown");
+        Assert.True(Shown("BedRoom_PcDeskOpenDrawerDown") && !Shown("BedRoom_PcDeskOpenDrawerUp"));
+        Assert.Equal("「開いた！」", Text("Text"));
+        Keys(KeyCode.Return, 2);
+        Assert.False(Flag(FLAG_ID.CURRENT_SELECTED_ITEM_KEY));
         Assert.Equal("battery", Item(1));
         Assert.Equal("cable", Item(0));
 
@@ -367,6 +382,10 @@ public class FullGameTests : Play
             Assert.Equal("リモコン", items.GetSelectedItemName());
             Assert.Equal("アイテムがありません", items.GetItemNameFromItemBox(0));
             Assert.Null(Item(0));
+            Assert.False(Flag(FLAG_ID.CURRENT_SELECTED_ITEM_BATTERY));
+            Assert.True(Flag(FLAG_ID.CURRENT_SELECTED_ITEM_CONTROLLER));
+            items.SetItem("ハンマー", Resources.Load<Sprite>("hammer"));
+            Assert.Equal("hammer", Item(0));
         }
     }
 }

@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from a cleared world in its own working folder (the save file is written
-/// beside it, as GameManager.Save builds its path with backslashes), and plays as a person would.
+/// Each test starts from a cleared world in its own working folder, where the save file is
+/// written, and plays as a person would.
 /// </summary>
 public abstract class Play : IDisposable
 {
@@ -31,7 +31,7 @@ public abstract class Play : IDisposable
         Directory.Delete(home, true);
     }
 
-    protected static string SavePath => Directory.GetCurrentDirectory() + @"\SaveData\data.txt";
+    protected static string SavePath => Path.Combine(Directory.GetCurrentDirectory(), "SaveData", "data.txt");
 
     protected static void Load(string scene, float seconds = 2f)
     {

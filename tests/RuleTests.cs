@@ -13,7 +13,7 @@ public class RuleTests : Play
         e[1].SetEvent_SetVariable(2, VARIABLE_ID.CHECK_COUNT_BEDROOM_DRAWERDOWN, SET_VARIABLE_TYPE.ADD);
         e[2].SetEvent_SetVariable(3, VARIABLE_ID.CHECK_COUNT_BEDROOM_DRAWERDOWN, SET_VARIABLE_TYPE.SUB);
         e[3].SetEvent_SetVariable(0, VARIABLE_ID.CHECK_COUNT_BEDROOM_DRAWERDOWN, SET_VARIABLE_TYPE.ASSIGN);
-        e[3].msg = "x";
+        e[3].msg = "Back";
         e[4].SetEvent_IfSkipVariable(4, VARIABLE_ID.CHECK_COUNT_BEDROOM_DRAWERDOWN, COMPARE_TYPE.IF_EQUAL);
         e[5].SetEvent_GoTo("Forward");
         e[6].SetEvent_SetBool(true, FLAG_ID.GET_4TH_NUMBER);
@@ -71,6 +71,8 @@ public class RuleTests : Play
         items.LoseItem(ITEM_ID.KEY);
         items.LoseItem(ITEM_ID.CUTTER);
         Assert.Equal(-1, items.selectedItemNo);
+        Assert.False(Flag(FLAG_ID.CURRENT_SELECTED_ITEM_CUTTER) || Any("ItemBox3Selected").activeSelf);
+        Assert.Null(Item(3));
         items.SetItem("ハンマー", hammer);
         Assert.Equal("ハンマー", items.GetItemNameFromItemBox(3));
     }

@@ -123,6 +123,32 @@ public class TrialTests : Play
         Keys(KeyCode.Return, 1);
         Assert.True(Shown("Box_Close"));
         Assert.True(Flag(FLAG_ID.BEDROOM_GET_BATTERY) && Flag(FLAG_ID.BEDROOM_GET_DRIVER) && Flag(FLAG_ID.GET_1ST_NUMBER));
+
+        Key(KeyCode.Space, 0f, 0.05f);
+        Key(KeyCode.Return);
+        Assert.Equal(COMMAND_STATE.SELECT, Trial_GameManager.Instance.commandState);
+    }
+
+    [Fact]
+    public void ItemBoxesSelectTheLetterCombineTheBatteryAndLoseItems()
+    {
+        Opening();
+        Key(KeyCode.Return);
+        var items = Get<Trial_ItemPanelManager>("Trial_ItemPanelManager");
+        foreach (var (name, image) in new[] { ("手紙", "letter"), ("電池", "battery"), ("リモコン", "controller") })
+            items.SetItem(name, Resources.Load<Sprite>(image));
+        items.OnClickItem(0);
+        Assert.True(Any("ItemBox0Selected").activeSelf);
+        items.OnClickItem(1);
+        items.Combine(2);
+        Assert.False(Flag(FLAG_ID.CURRENT_SELECTED_ITEM_BATTERY));
+        Assert.True(Flag(FLAG_ID.CURRENT_SELECTED_ITEM_CONTROLLER));
+        items.SetItem("カギ", Resources.Load<Sprite>("key"));
+        Assert.Equal("key", Item(1));
+
+        items.LoseItem(ITEM_ID.CONTROLLER);
+        Assert.False(Flag(FLAG_ID.CURRENT_SELECTED_ITEM_CONTROLLER) || Any("ItemBox2Selected").activeSelf);
+        Assert.Null(Item(2));
     }
 
     [Fact]
