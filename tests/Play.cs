@@ -21,8 +21,8 @@ public abstract class Play : IDisposable
         Console.SetError(TextWriter.Null);
         Host.Reset();
         SceneList.Register();
-        Directory.CreateDirectory(Path.Combine(home, "work"));
-        Directory.SetCurrentDirectory(Path.Combine(home, "work"));
+        Directory.CreateDirectory(home);
+        Directory.SetCurrentDirectory(home);
     }
 
     public void Dispose()
