@@ -3,28 +3,26 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-#nullable enable
-
 //itemPanel周りのゲームオブジェクトを制御する
 
 public class Trial_ItemPanelManager : MonoBehaviour
 {
     //アニメーション
     [Header("ItemPanelAnimation")]
-    [SerializeField] CommandPanelAnimation? panelAnimation;
+    [SerializeField] CommandPanelAnimation panelAnimation;
 
     [Header("ItemOpenPanel")]
-    [SerializeField] GameObject? itemOpenPanel;
+    [SerializeField] GameObject itemOpenPanel;
 
     [Header("ItemImages")]
-    [SerializeField] Image[]? itemImages;
+    [SerializeField] Image[] itemImages;
 
     [Header("SelectedText")]
-    [SerializeField] GameObject[]? selectedTextObjects;
+    [SerializeField] GameObject[] selectedTextObjects;
 
 
     [Header("デバッグ用　現在選択中のアイテムテキスト")]
-    [SerializeField] Text? forDebugText;
+    [SerializeField] Text forDebugText;
 
     Dictionary<int, string> dictionaryItems = new Dictionary<int, string>();
     Dictionary<string, string> dictionaryItemImagePath = new Dictionary<string, string>();

@@ -1,35 +1,33 @@
 using UnityEngine;
 
-#nullable enable
-
 public class Trial_RestartManager : MonoBehaviour
 {
     [Header("Trial_CommandPanelManager")]
-    [SerializeField] Trial_CommandPanelManager? cmdPanelManager = null;
+    [SerializeField] Trial_CommandPanelManager cmdPanelManager = null;
 
     [Header("Trial_TextPanelManager")]
-    [SerializeField] Trial_TextPanelManager? txtPanelManager = null;
+    [SerializeField] Trial_TextPanelManager txtPanelManager = null;
 
     [Header("Trial_ItemPanelManager")]
-    [SerializeField] Trial_ItemPanelManager? itemPanelManager=null;
+    [SerializeField] Trial_ItemPanelManager itemPanelManager=null;
 
     [Header("Trial_EventManager")]
-    [SerializeField] Trial_EventManager? eventManager=null;
+    [SerializeField] Trial_EventManager eventManager=null;
 
     [Header("FadeManager")]
-    [SerializeField] FadeManager? fadeManager=null;
+    [SerializeField] FadeManager fadeManager=null;
 
     [Header("MovieManager")]
-    [SerializeField] MovieManager? movieManager=null;
+    [SerializeField] MovieManager movieManager=null;
 
     [Header("親パネルのゲームオブジェクト")]
-    [SerializeField] GameObject? panel=null;
+    [SerializeField] GameObject panel=null;
 
     [Header("UIManager")]
-    [SerializeField] Trial_UIManager? uiManager;
+    [SerializeField] Trial_UIManager uiManager;
 
     [Header("Trial_LookCommandManager")]
-    [SerializeField] Trial_LookCommandManager? lookCommandManager=null;
+    [SerializeField] Trial_LookCommandManager lookCommandManager=null;
 
     void Start()
     {

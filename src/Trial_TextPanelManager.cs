@@ -1,21 +1,19 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-#nullable enable
-
 public class Trial_TextPanelManager : MonoBehaviour
 {
     [Header("TextPanelGameObject")]
-    [SerializeField] GameObject? panel;
+    [SerializeField] GameObject panel;
 
     [Header("TextPanelMainText")]
-    [SerializeField] Text? mainText;
+    [SerializeField] Text mainText;
 
     [Header("TextPanelWaitText")]
-    [SerializeField] GameObject? waitText;
+    [SerializeField] GameObject waitText;
 
     [Header("TextPanelAnimation")]
-    [SerializeField] CommandPanelAnimation? panelAnimation;
+    [SerializeField] CommandPanelAnimation panelAnimation;
 
 
     /// <summary>

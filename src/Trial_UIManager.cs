@@ -3,13 +3,13 @@ using UnityEngine;
 public class Trial_UIManager : MonoBehaviour
 {
     [Header("ItemPanelObject")]
-    [SerializeField] GameObject? itemPanelObject;
+    [SerializeField] GameObject itemPanelObject;
 
     [Header("ItemPanelOpenObject")]
-    [SerializeField] GameObject? itemPanelOpenObject;
+    [SerializeField] GameObject itemPanelOpenObject;
 
     [Header("CommandPanelObject")]
-    [SerializeField] GameObject? commandPanelObject;
+    [SerializeField] GameObject commandPanelObject;
 
 
     /// <summary>
