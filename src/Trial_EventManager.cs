@@ -95,7 +95,7 @@ public class Trial_EventManager : MonoBehaviour
     {
         for (int i = 0; i < eventList.Count; i++)
         {
-            Debug.Log(string.Format($"スタックされているイベントタイプ\u3000__イベントNo: {i}, __イベントタイプ名: {eventList[i].type}"));
+            Debug.Log($"スタックされているイベントタイプ　__イベントNo: {i}, __イベントタイプ名: {eventList[i].type}");
         }
 
     }
@@ -221,7 +221,7 @@ public class Trial_EventManager : MonoBehaviour
         // A closed parent panel gets 0.4s to open before any text is drawn into it.
         if (!Trial_GameManager.Instance.IsParentPanelOpen())
         {
-            Debug.Log("オープン処理\u3000大元が開いていない場合");
+            Debug.Log("オープン処理　大元が開いていない場合");
             Trial_GameManager.Instance.OnPanel(1);
 
             yield return new WaitForSeconds(0.4f);
@@ -229,7 +229,7 @@ public class Trial_EventManager : MonoBehaviour
         }
         else
         {
-            Debug.Log("オープン処理\u3000大元が開いている場合");
+            Debug.Log("オープン処理　大元が開いている場合");
             Trial_GameManager.Instance.OnPanel(1);
         }
 
@@ -275,7 +275,7 @@ public class Trial_EventManager : MonoBehaviour
         // active state is toggled, not set, so running this twice returns it to where it started.
         var parentPanel = currentParentPanel[(int)Trial_GameManager.Instance.locate].transform;
         var event_object = parentPanel.Find(eventList[currentEventNo].msg);
-        Debug.Log(string.Format($"Found target{event_object}"));
+        Debug.Log($"Found target{event_object}");
 
         event_object.gameObject.SetActive(!event_object.gameObject.activeSelf);
 
@@ -350,7 +350,6 @@ public class Trial_EventManager : MonoBehaviour
     /// </summary>
     int _SearchLabel(int start, string label)
     {
-        int startIdx = start;
         for (int i = start + 1; i < eventList.Count; i++)
         {
 
@@ -359,7 +358,7 @@ public class Trial_EventManager : MonoBehaviour
                 return i;
             }
         }
-        for (int i = 0; i < startIdx; i++)
+        for (int i = 0; i < start; i++)
         {
 
             if (eventList[i].type == EVENT_TYPE.SET_LABEL && eventList[i].msg == label)
@@ -388,9 +387,9 @@ public class Trial_EventManager : MonoBehaviour
     /// </summary>
     IEnumerator IfSkipBool()
     {
-        Debug.Log($"比較したいフラグID\u3000\u3000\u3000{(FLAG_ID)eventList[currentEventNo].param1}");
-        Debug.Log($"比較方法\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000{(COMPARE_TYPE)eventList[currentEventNo].param2}");
-        Debug.Log($"比較したいフラグの状況\u3000{GameFlagManager.Instance.GetFlag(eventList[currentEventNo].param1)}");
+        Debug.Log($"比較したいフラグID　　　{(FLAG_ID)eventList[currentEventNo].param1}");
+        Debug.Log($"比較方法　　　　　　　　{(COMPARE_TYPE)eventList[currentEventNo].param2}");
+        Debug.Log($"比較したいフラグの状況　{GameFlagManager.Instance.GetFlag(eventList[currentEventNo].param1)}");
         bool b = false;
         switch ((COMPARE_TYPE)eventList[currentEventNo].param2)
         {
@@ -537,10 +536,10 @@ public class Trial_EventManager : MonoBehaviour
     /// </summary>
     IEnumerator FadeOut()
     {
-        Debug.Log("イベント\u3000フェードアウト開始");
+        Debug.Log("イベント　フェードアウト開始");
         Trial_GameManager.Instance.FadeOut();
         yield return new WaitForSeconds(0.1f);
-        Debug.Log("イベント\u3000フェードアウト 0.1f待機終了");
+        Debug.Log("イベント　フェードアウト 0.1f待機終了");
 
 
         ++currentEventNo;

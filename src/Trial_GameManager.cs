@@ -288,7 +288,7 @@ public class Trial_GameManager : MonoBehaviour
 
     public void FadeOut()
     {
-        Debug.Log("ゲームマネージャー\u3000フェードアウト開始");
+        Debug.Log("ゲームマネージャー　フェードアウト開始");
         // Both fades pass the same 60f and 1f arguments. The event steps wait a fixed 3.0s rather
         // than polling IsFadeEnd.
         fadeManager.DoFadeOut(60f, 1f, null);

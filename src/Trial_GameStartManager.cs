@@ -44,7 +44,7 @@ public class Trial_GameStartManager : MonoBehaviour
         // 60 and 30 become param2, which makes the show and hide animated rather than instant.
         e[1].SetEvent_ShowImage(IMAGE_TYPE.NORMAL, 60);
         e[2].SetEvent_DrawText("この度は、『母と息子の脱出ゲーム』の動作確認版を\nダウンロードして頂き、ありがとうございます。");
-        e[3].SetEvent_DrawText("体験版は、動作確認として本編とは無関係な内容の、超短編脱出ゲームをプレイ頂けます。\n\n※\u3000おおまかな操作方法は同様となります。");
+        e[3].SetEvent_DrawText("体験版は、動作確認として本編とは無関係な内容の、超短編脱出ゲームをプレイ頂けます。\n\n※　おおまかな操作方法は同様となります。");
         e[4].SetEvent_HideImage(30);
         e[5].SetEvent_SetBool(true, FLAG_ID.ACT_1ST_MISSION);
         e[6].SetEvent_Exit();
