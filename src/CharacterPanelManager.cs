@@ -88,7 +88,7 @@ public class CharacterPanelManager : MonoBehaviour
     public IMAGE_TYPE IntToIMAGE_TYPE(int id){
         if (id < 0) return IMAGE_TYPE.NORMAL;//　何かしらの形で失敗しててマイナスならNORMALが返ってきます
         // Any id outside 0 to 7 falls back to NORMAL instead of casting an undefined value.
-        if (id >= 8) return IMAGE_TYPE.NORMAL;//　イベントシーン1,2,3だけ設定して置けば良いと思ってるので8以上は代入させないようにもできます。
+        if (id >= (int)IMAGE_TYPE.IMAGE_MAX) return IMAGE_TYPE.NORMAL;//　イベントシーン1,2,3だけ設定して置けば良いと思ってるので8以上は代入させないようにもできます。
         return (IMAGE_TYPE)id;
     }
 }

@@ -17,10 +17,7 @@ public class CommandPanelManager : MonoBehaviour
     private int _selectedCommandNum;
     private int _activeCommandNum;      // コマンドのアクティブ状態を保存
     
-    /// <summary>
-    /// This is 100/255 for each channel.
-    /// </summary>
-    readonly Color colorGray = new Color(0.39215687f,0.39215687f,0.39215687f);
+    readonly Color colorGray = new Color(100f / 255f, 100f / 255f, 100f / 255f);
     /// <summary>
     /// Color components are 0 to 1, so these values are far out of range.
     /// </summary>

@@ -37,8 +37,8 @@ public class EventManager : MonoBehaviour
     void Start ()
     {
         // The slot index is the numeric value of EVENT_TYPE, so the order here must match that
-        // enum. A type of 19 or more would throw in Excute.
-        actions				=	new Func<IEnumerator>[19];
+        // enum. A type of EVENT_MAX or more would throw in Excute.
+        actions				=	new Func<IEnumerator>[(int)EVENT_TYPE.EVENT_MAX];
 
 		actions [0]			=	Null			;
 		actions [1]			=	ShowImage		;

@@ -37,7 +37,7 @@ public class ItemPanelManager : MonoBehaviour
     private Dictionary<string, string> dictionaryItemImagePath = new Dictionary<string, string>();
 
     /// <summary> [0～4]アイテム欄に何かアイテムを格納しているか？ </summary>
-    private bool[] itemBox = new bool[5];
+    private bool[] itemBox = new bool[ITEM_MAX];
 
     /// <summary> アイテムの名前のテキストが格納されている配列 </summary>
     string[] itemName = new string[] { "電池", "電源ケーブル", "リモコン", "カッター", "ドライバー", "ハンマー", "カギ", "手紙" };
@@ -275,17 +275,17 @@ public class ItemPanelManager : MonoBehaviour
         string beforeName = GetItemNameFromItemBox(selectedItemNo);
         string clickName = GetItemNameFromItemBox(buttonNo);
 
-        // The battery (0) and the remote (2) combine in either order; the remote's box is kept and
-        // the battery's box is emptied.
-        if ((beforeName == itemName[0] && clickName == itemName[2])
-            || (beforeName == itemName[2] && clickName == itemName[0]))
+        // The battery and the remote combine in either order; the remote's box is kept and the
+        // battery's box is emptied.
+        if ((beforeName == itemName[(int)ITEM_ID.BATTLEY] && clickName == itemName[(int)ITEM_ID.CONTROLLER])
+            || (beforeName == itemName[(int)ITEM_ID.CONTROLLER] && clickName == itemName[(int)ITEM_ID.BATTLEY]))
         {
             int deleteBoxNo;
             int afterSelectNo;
 
             _SetCurrentSelectedItemFlag(false);
 
-            if (beforeName == itemName[2])
+            if (beforeName == itemName[(int)ITEM_ID.CONTROLLER])
             {
                 deleteBoxNo = buttonNo;
                 afterSelectNo = selectedItemNo;

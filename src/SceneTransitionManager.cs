@@ -67,8 +67,7 @@ public class SceneTransitionManager : MonoBehaviour
     //==============================================================================
     public void Trial_GoToTrialTitleScene()
     {
-        // Index 2 is "TrialTitleScene", the same entry SCENE_NAME.Trial_Title selects.
-        SceneManager.LoadScene(sceneNames[2]);
+        SceneManager.LoadScene(sceneNames[(int)SCENE_NAME.Trial_Title]);
     }
 
 
