@@ -22,7 +22,7 @@ public class LoadItemTest : MonoBehaviour
     }
 
     /// <summary>
-    /// Not called from shown code; it only builds a list holding one default Event_tag.
+    /// Not called; it only builds a list holding one default Event_tag.
     /// </summary>
     private void Test()
     {

@@ -180,7 +180,6 @@ public class MovieData :MonoBehaviour
     private void AddCurrentMovieNo()
     {
         int next = currentMovieNo + 1;
-        currentMovieNo = next;
 
         //　index out range防止のため、数を超えさせないようにする
         currentMovieNo = Math.Min(next, movies.Length - 1);
@@ -190,7 +189,6 @@ public class MovieData :MonoBehaviour
     public void AddCurrentTexteNo()
     {
         int next = currentTextNo + 1;
-        currentTextNo = next;
 
         //　index out range防止のため、数を超えさせないようにする
         currentTextNo = Math.Min(next, movieTexts.Length);

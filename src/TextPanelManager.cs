@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class TextPanelManager : MonoBehaviour
 {
     /// <summary>
-    /// Not read by any shown member.
+    /// Not read by any member.
     /// </summary>
     private static readonly float TIMER_INTERVAL = 3f;
 
@@ -88,7 +88,7 @@ public class TextPanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Not called from shown code; Space opens the panel only when it is closed.
+    /// Not called; Space opens the panel only when it is closed.
     /// </summary>
     private void _OnAnyKey()
     {

@@ -111,7 +111,7 @@ public class TitleManager : MonoBehaviour
     public void SetVolume(int num)
     {
         //　newボリュームを設定 最大2に（10で設定が出来るので、10段階.10で割ると、0.2単位の差分になる)
-        float newVolume = (float)(sliders[num].value * 2 / 10);
+        float newVolume = sliders[num].value * 2 / 10;
 
         //　bgm
         if (num == 0)
