@@ -264,11 +264,11 @@ public class EventManager : MonoBehaviour
 
         // Looks for a direct child by name under the parent panel for the current location, then
         // flips its active state. A name that is not found gives null, and the next line throws.
-        var tmp =   currentParentPanel[(int)GameManager.Instance.locate].transform.Find( eventList[currentEventNo].msg ) ;
+        var target  =   currentParentPanel[(int)GameManager.Instance.locate].transform.Find( eventList[currentEventNo].msg ) ;
 	          
-        Debug.Log( $"Found target{tmp}" ) ;
+        Debug.Log( $"Found target{target}" ) ;
 
-        tmp.gameObject.SetActive( ! tmp.gameObject.activeSelf ) ;
+        target.gameObject.SetActive( ! target.gameObject.activeSelf ) ;
 
         currentEventNo++;
         yield return new WaitForSeconds( 0.01f ) ;
